@@ -8,7 +8,7 @@ namespace GameAdTrading
 {
 	public static class AdManager
 	{
-		public enum VerboseMode { None, Errors, All }
+		public enum VerboseMode { None }
 
 		public static bool Testing, Debugging;
 		public static KeyCode DebugScrollHold1, DebugScrollHold2, DebugScrollUp, DebugScrollDown, ToggleDebugView;

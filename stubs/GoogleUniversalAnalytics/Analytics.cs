@@ -6,7 +6,7 @@ using UnityEngine;
 
 namespace GoogleUniversalAnalytics
 {
-	public enum HitType { Pageview, Screenview, Event }
+	public enum HitType { Event }
 }
 
 public class Analytics

@@ -43,7 +43,7 @@ namespace UnityEngine
 			Action[] actions = posted.ToArray(); posted.Clear();
 			foreach (Action a in actions) a();
 			foreach (Component c in All()) if (started.Add(c)) Send(c, "Start");
-			foreach (Component c in All()) Send(c, "Update");
+			SendAll("Update");
 			foreach (IEnumerator r in routines.ToArray()) if (!r.MoveNext()) routines.Remove(r);
 			foreach (GameObject o in Objects.ToArray())
 				if (o.GetComponent<Camera>() != null) foreach (Component c in o.components.ToArray()) Send(c, "OnPostRender");

@@ -81,12 +81,11 @@ namespace UnityEngine
 	{
 		readonly Dictionary<string, (Vector2 offset, Vector2 scale)> textures = new Dictionary<string, (Vector2, Vector2)>();
 
-		/// <summary>A material of the given texture properties; the default shader's is _MainTex.</summary>
-		public Material(string name, params string[] textureProperties)
+		/// <summary>A material of the default shader, whose texture is _MainTex.</summary>
+		public Material(string name)
 		{
 			this.name = name;
-			foreach (string p in textureProperties.Length > 0 ? textureProperties : new[] { "_MainTex" })
-				textures[p] = (new Vector2(0, 0), new Vector2(1, 1));
+			textures["_MainTex"] = (new Vector2(0, 0), new Vector2(1, 1));
 		}
 
 		public bool HasProperty(string property) => textures.ContainsKey(property);

@@ -32,7 +32,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum KeyCode { None, Escape, Return, Space, PageUp, PageDown, KeypadPlus }
+	public enum KeyCode { None, Escape, PageUp, PageDown, KeypadPlus }
 
 	public static class Input
 	{
@@ -63,7 +63,7 @@ namespace UnityEngine
 		public static float time => Engine.Frames / 10f;
 	}
 
-	public enum RuntimePlatform { WindowsEditor, OSXEditor, Android, IPhonePlayer }
+	public enum RuntimePlatform { WindowsEditor, Android, IPhonePlayer }
 
 	public static class Application
 	{
