@@ -45,7 +45,7 @@ namespace UnityEngine
 		public GameObject gameObject;
 		public Transform transform => gameObject.transform;
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
-		public Renderer renderer => gameObject.GetComponent<Renderer>();
+		public Renderer renderer => gameObject.renderer;
 		public Collider collider => gameObject.GetComponent<Collider>();
 		public GUITexture guiTexture => gameObject.GetComponent<GUITexture>();
 	}
@@ -69,7 +69,7 @@ namespace UnityEngine
 
 	public class SkinnedMeshRenderer : Renderer { public Mesh sharedMesh; }
 	public class MeshFilter : Component { public Mesh mesh, sharedMesh; }
-	public enum MeshTopology { Triangles, Quads, Lines, LineStrip, Points }
+	public enum MeshTopology { Triangles, Quads, Lines }
 
 	public class Mesh : Object
 	{
