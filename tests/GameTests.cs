@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using FOG;
 using GameAdTrading;
@@ -200,6 +201,14 @@ public class GameTests
 		UnityEngine.Screen.width = 640; UnityEngine.Screen.height = 380;
 		Frames(1);
 		Assert.Contains("Label \"4\" (490, 300, 35, 50)", Engine.Screen);
+
+		// A template saved without a byte-order mark loads whole.
+		string resources = Path.Combine(System.AppContext.BaseDirectory, "Resources");
+		string template = File.ReadAllText(Path.Combine(resources, "AbbathLike_2.xml"));
+		File.WriteAllText(Path.Combine(resources, "Plain.xml"), template.Replace("980", "900"));
+		Engine.Find<SpeedometerUI>().LoadUITeemplate("Plain.xml");
+		Frames(1);
+		Assert.Contains("Label \"4\" (450, 300, 35, 50)", Engine.Screen);
 	}
 
 	[Fact]
@@ -216,6 +225,9 @@ public class GameTests
 		Click(200, 40);
 		Click(40, 40);
 		Assert.Single(Engine.Log, l => l.StartsWith("ExternalEval window.open('http://www.sponsor.example'"));
+		UnityEngine.Screen.width = 2560; UnityEngine.Screen.height = 1520;
+		Click(80, 80);
+		Assert.Equal(2, Engine.Log.Count(l => l.StartsWith("ExternalEval window.open('http://www.sponsor.example'")));
 	}
 
 	[Fact]
@@ -278,6 +290,12 @@ public class GameTests
 		Assert.Equal(1, Logged("GameAdTrading: login unsuccessful"));
 		Assert.DoesNotContain(Engine.Log, l => l.StartsWith("native"));
 		Assert.IsNotType<AndroidHelper>(PlatformHelper.Current);
+
+		Engine.Reset();
+		Application.platform = RuntimePlatform.IPhonePlayer;
+		Level(0);
+		Frames(1);
+		Assert.Equal(1, Logged("GameAdTrading: login unsuccessful"));
 	}
 
 	[Fact]

@@ -118,11 +118,11 @@ public class AdManagerComponent : MonoBehaviour
 		// By default assume we are going to use the Unity proxy
 		IAdManagerProxy adManagerProxy = new AdManagerUnityProxy();
 
-		// If we aren't in the editor we attempt to use the Android proxy
-		if (!Application.isEditor)
+		// If we are on an Android device we attempt to use the Android proxy
+		if (!Application.isEditor && Application.platform == RuntimePlatform.Android)
 		{
-			// Every player build, whatever its platform, gets the Android proxy; only the editor
-			// keeps the Unity proxy.
+			// Only an Android player build gets the Android proxy; the editor and every other
+			// platform keep the Unity proxy, as they have no Java bridge.
 			adManagerProxy = new AdManagerAndroidProxy();
 		}
 

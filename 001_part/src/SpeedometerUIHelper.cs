@@ -18,7 +18,8 @@ public class SpeedometerUIHelper
         TextAsset aText = (TextAsset)Resources.Load(FileName.Replace(".xml", ""), typeof(TextAsset));
         reader = new StringReader(aText.ToString());
 
-        reader.Read();
+        // Drop the byte-order mark that TextAsset text keeps, and only that.
+        if (reader.Peek() == '\uFEFF') reader.Read();
         xmlString = reader.ReadToEnd();
 
         return xmlString;

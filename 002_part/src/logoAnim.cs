@@ -40,8 +40,8 @@ public class logoAnim : MonoBehaviour
     public virtual void Update()
     {
         // Input.mousePosition counts y from the bottom, so yPos is flipped. The hit box is 50 by
-        // 30 unscaled pixels and fires on button release.
-        if (new Rect(xPos, Screen.height - yPos - 40, 50f, 30f).Contains(Input.mousePosition) && Input.GetMouseButtonUp(0))
+        // 30 layout pixels, scaled to the display like the logo, and fires on button release.
+        if (resizeGUI(new Rect(xPos, 760f - yPos - 40, 50f, 30f)).Contains(Input.mousePosition) && Input.GetMouseButtonUp(0))
         {
             Application.ExternalEval("window.open('http://www.sponsor.example','Sponsor Portal (SPONSOR.EXAMPLE)')");
         }

@@ -1,6 +1,6 @@
 // Stand-in for Unity's bridge to Java: the Java classes are C# stand-ins found by their full
 // name in this assembly (com.unity3d.player.UnityPlayer here, com.gameadtrading.android.AdManager
-// in GameAdTrading), and their members are reached by name.
+// in GameAdTrading), and their members are reached by name. The bridge exists on Android only.
 using System;
 using System.Linq;
 
@@ -35,6 +35,7 @@ namespace UnityEngine
 	{
 		public AndroidJavaClass(string className)
 		{
+			if (Application.platform != RuntimePlatform.Android) throw new Exception("JNI: no Java VM on " + Application.platform);
 			type = typeof(AndroidJavaClass).Assembly.GetType(className) ?? throw new Exception("java.lang.ClassNotFoundException: " + className);
 		}
 	}
