@@ -170,9 +170,8 @@ public class backScript : MonoBehaviour {
     {
         Vector3 position = new Vector3(0, 0, 0);	
         Quaternion rotation = Quaternion.Euler(0, 0, 0);
-        Vector3 milestone = new Vector3 (Screen.width / 1280.0f, Screen.height / 760.0f, 1 );	
-        Matrix4x4 svMat = Matrix4x4.TRS(position, rotation, milestone);
-        GUI.matrix = svMat;
+        Vector3 resizeFactor = new Vector3 (Screen.width / 1280.0f, Screen.height / 760.0f, 1 );	
+        GUI.matrix = Matrix4x4.TRS(position, rotation, resizeFactor);
 
         if (iasObject.ias != null && iasObject.ias.LoadedAdTexture != null)
         {

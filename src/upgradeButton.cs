@@ -28,11 +28,10 @@ public class upgradeButton : GUILocator
 	
 	void OnGUI () 
 	{
-		Vector3 scaleChange = new Vector3(0.0F,0.0F,0.0F);
-		Quaternion result = Quaternion.Euler (0,0,0);
+		Vector3 position = new Vector3(0.0F,0.0F,0.0F);
+		Quaternion rotation = Quaternion.Euler (0,0,0);
 		Vector3 resizeFactor = new Vector3((float)Screen.width/1280,(float)Screen.height/760,1);
-		Matrix4x4 rotationAdjustment = Matrix4x4.TRS(scaleChange, result, resizeFactor);
-		GUI.matrix = rotationAdjustment;
+		GUI.matrix = Matrix4x4.TRS(position, rotation, resizeFactor);
 		
 		if(this.PlaySound(GUI.Button(tempRect, this.text, this.style)))
 		{
