@@ -16,7 +16,7 @@ public class SpeedometerUI : MonoBehaviour
 	private Rect rpmRect;
 	private Rect gearRect;
 
-	public void LoadUITeemplate(string file)
+	public void LoadUITemplate(string file)
 	{
 		XmlDocument template = new XmlDocument();
 		template.LoadXml(new SpeedometerUIHelper().ReadXMLFile("Resources", file));

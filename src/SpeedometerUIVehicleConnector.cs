@@ -6,14 +6,14 @@ using RacingGameKit.RGKCar;
 [AddComponentMenu("")]
 public class SpeedometerUIVehicleConnector : MonoBehaviour
 {
-    private SpeedometerUI          oSpeedometerIU;
+    private SpeedometerUI          oSpeedometerUI;
     private RGKCar_Engine          oEngine;
 
     void Start()
     {
         // SpeedometerUI must be on this same GameObject.
-        oSpeedometerIU = GetComponent<SpeedometerUI>();
-        oSpeedometerIU.LoadUITeemplate	("AbbathLike_2.xml");
+        oSpeedometerUI = GetComponent<SpeedometerUI>();
+        oSpeedometerUI.LoadUITemplate	("AbbathLike_2.xml");
         oEngine			= GetComponent<RGKCar_Engine>();
     }
                 
@@ -22,9 +22,9 @@ public class SpeedometerUIVehicleConnector : MonoBehaviour
         // Without an engine on this GameObject, the speedometer is never fed.
         if (oEngine != null)
         {
-            oSpeedometerIU.Speed	= oEngine.SpeedAsKM;
-            oSpeedometerIU.RPM	    = oEngine.RPM;
-            oSpeedometerIU.Gear     = oEngine.Gear.ToString();
+            oSpeedometerUI.Speed	= oEngine.SpeedAsKM;
+            oSpeedometerUI.RPM	    = oEngine.RPM;
+            oSpeedometerUI.Gear     = oEngine.Gear.ToString();
         }
     }
 }

@@ -206,7 +206,7 @@ public class GameTests
 		string resources = Path.Combine(System.AppContext.BaseDirectory, "Resources");
 		string template = File.ReadAllText(Path.Combine(resources, "AbbathLike_2.xml"));
 		File.WriteAllText(Path.Combine(resources, "Plain.xml"), template.Replace("980", "900"));
-		Engine.Find<SpeedometerUI>().LoadUITeemplate("Plain.xml");
+		Engine.Find<SpeedometerUI>().LoadUITemplate("Plain.xml");
 		Frames(1);
 		Assert.Contains("Label \"4\" (450, 300, 35, 50)", Engine.Screen);
 	}
