@@ -13,8 +13,7 @@ public class backScript : MonoBehaviour {
 
     void Start() 
     {
-        Vector3 target = new Vector3(0f, 0f, -1f);
-        transform.position = target;
+        transform.position = new Vector3(0f, 0f, -1f);
         guiTexture.pixelInset = resizeGUI(guiTexture.pixelInset);
         if (!microTrans.disableAds)
         {

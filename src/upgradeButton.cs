@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class upgradeButton : GUILocator 
 {
-	protected Rect tempRect;
+	protected Rect buttonRect;
 	public AudioClip buttonClip;
 	private AudioSource butAudio;
 
@@ -16,7 +16,7 @@ public class upgradeButton : GUILocator
 	
 	void Start () 
 	{
-		this.tempRect = new Rect((650), (405), (450), 145);		
+		this.buttonRect = new Rect(650, 405, 450, 145);		
 		this.scaleRect = this.resizeGUI(new Rect(1, 1, 1, 1));
 	}
 	
@@ -33,7 +33,7 @@ public class upgradeButton : GUILocator
 		Vector3 resizeFactor = new Vector3((float)Screen.width/1280,(float)Screen.height/760,1);
 		GUI.matrix = Matrix4x4.TRS(position, rotation, resizeFactor);
 		
-		if(this.PlaySound(GUI.Button(tempRect, this.text, this.style)))
+		if(this.PlaySound(GUI.Button(buttonRect, this.text, this.style)))
 		{
 			this.MouseUp();
 		}
